@@ -72,6 +72,10 @@ public class Console : MonoBehaviour {
 			{
 				Noise = child.guiTexture;
 			}
+			else if(child.name == "Bar")
+			{
+				bar = child.gameObject;
+			}
 		}
 		Invisible();
 	

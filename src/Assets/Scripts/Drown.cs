@@ -13,6 +13,7 @@ public class Drown : MonoBehaviour
 		if (!GetComponent<AudioSource>().isPlaying) {GetComponent<AudioSource>().Play();}
 		fairgame = false;
 		volume += (0.4f - volume)*0.1f;
+		Console.console.inwater = Mathf.Max(0f, Console.console.inwater - .03f);
 	}
 	
 	void OnTriggerExit2D(Collider2D Hit){
