@@ -10,10 +10,14 @@ static class Game {
 	public static Console Console { get { return Room.console.GetComponent<Console>(); } }
 	public static RudeBear Claire { get { return Room.claire.GetComponent<RudeBear>(); } }
 
-	public static void Start(int level, int seed = 1) {
+	public static void Build(int level, int seed = 1) {
 		Engine.Reset();
 		UnityEngine.Random.seed = seed;
 		Room.Build(level);
+	}
+
+	public static void Start(int level, int seed = 1) {
+		Build(level, seed);
 		Room.Step();
 	}
 

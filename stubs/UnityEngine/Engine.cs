@@ -14,6 +14,7 @@ namespace UnityEngine {
 		internal static List<Routine> routines = new List<Routine>();
 		internal static List<(Object obj, float time)> doomed = new List<(Object, float)>();
 		static int frame;
+		static bool running;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static void Reset() {
@@ -31,6 +32,7 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			Time.deltaTime = 0.02f;
+			running = true;
 			var live = objects.Where(o => !o.destroyed).SelectMany(o => o.components).ToList();
 			var scripts = live.OfType<MonoBehaviour>().ToList();
 			foreach (var b in scripts.Where(b => !b.started && b.enabled)) {
@@ -56,6 +58,7 @@ namespace UnityEngine {
 			}
 			objects.RemoveAll(o => o.destroyed);
 			routines.RemoveAll(r => r.owner.destroyed);
+			running = false;
 			frame++;
 			Time.time = frame * 0.02f;
 		}
@@ -84,7 +87,7 @@ namespace UnityEngine {
 		static void Resume(Routine r) {
 			if (!routines.Contains(r)) return;
 			if (!r.body.MoveNext()) { routines.Remove(r); return; }
-			r.frame = frame + 1;
+			r.frame = running ? frame + 1 : frame; // started by the host between frames: the next frame
 			r.wake = r.body.Current is WaitForSeconds w ? Time.time + w.seconds : 0f;
 			r.endOfFrame = r.body.Current is WaitForEndOfFrame;
 		}

@@ -22,7 +22,6 @@ namespace UnityEngine {
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
 	}
 
 	public struct Vector3 {
@@ -87,7 +86,7 @@ namespace UnityEngine {
 			return new Quaternion((f.x + r.z) / t, (f.y + u.z) / t, t / 4f, (r.y - u.x) / t);
 		}
 
-		internal static float Angle(Quaternion a, Quaternion b) {
+		public static float Angle(Quaternion a, Quaternion b) {
 			float dot = Math.Min(Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1f);
 			return (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
 		}
