@@ -2,11 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The scenes' part: builds a level's room in code, as its Unity scene would, with blank placeholder art,
-// and delivers the contacts that Unity's physics would: a floor at y = 0 and the triggers Claire touches.
+// and delivers the contacts that Unity's physics would: a floor (at y = 0) and the triggers Claire touches.
 public static class Room {
 	public static GameObject claire, fairy, fairyText, console, topleft, water;
 	static Collider2D floor;
 	static bool grounded;
+	static float ground; // room 10 is won below y = 0, so its room stands lower
 	static HashSet<Collider2D> inside = new HashSet<Collider2D>();
 
 	public static void Build(int level) {
@@ -14,6 +15,7 @@ public static class Room {
 		Application.levelBuilder = Build;
 		grounded = false;
 		inside.Clear();
+		ground = level == 10 ? -2f : 0f;
 
 		claire = Make("RudeBear", 0f, 0f);
 		var bear = claire.AddComponent<RudeBear>();
@@ -101,8 +103,8 @@ public static class Room {
 		if (claire != before) return;
 		var body = claire.GetComponent<Rigidbody2D>();
 		var p = claire.transform.position;
-		if (p.y <= 0f && body.velocity.y <= 0f) {
-			claire.transform.position = new Vector3(p.x, 0f, p.z);
+		if (p.y <= ground && body.velocity.y <= 0f) {
+			claire.transform.position = new Vector3(p.x, ground, p.z);
 			body.velocity = new Vector2(body.velocity.x, 0f);
 			var contact = new Collision2D { collider = floor, contacts = new[] { new ContactPoint2D { normal = new Vector2(0f, 1f) } } };
 			claire.SendMessage(grounded ? "OnCollisionStay2D" : "OnCollisionEnter2D", contact);
@@ -125,7 +127,7 @@ public static class Room {
 
 	static GameObject Make(string name, float x, float y, string tag = "Untagged") {
 		var o = new GameObject(name) { tag = tag };
-		o.transform.position = new Vector3(x, y, 0f);
+		o.transform.position = new Vector3(x, ground + y, 0f);
 		return o;
 	}
 

@@ -65,7 +65,7 @@ public class ConsoleTests {
 			case 15: while (Mathf.Abs(Mathf.Sin(Time.time)) < 0.4f != meet) Game.Run(1); door = Game.CorrectDoor(); break;
 		}
 		var claire = Room.claire;
-		Game.At(door, level == 10 ? -1f : 0f);
+		Game.At(door);
 		Game.Hold("Vertical", 1);
 		Game.Run(60);
 		if (!ReferenceEquals(claire, Room.claire)) return "loaded " + Game.Console.levelnumber;
