@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,7 @@ public class ObjectTests {
 		Game.At(coin);
 		Game.Run(1);
 		Assert.Equal(50f, Console.console.coins);
-		Assert.Single(((Transform[])Object.FindObjectsOfType(typeof(Transform))).Where(t => t.name == "sparkle(Clone)"));
+		Assert.Single((Transform[])Object.FindObjectsOfType(typeof(Transform)), t => t.name == "sparkle(Clone)");
 		Game.Run(5);
 		Assert.True(coin == null);
 	}
