@@ -116,9 +116,9 @@ public static class Room {
 		}
 		foreach (Collider2D other in Object.FindObjectsOfType(typeof(Collider2D))) {
 			if (!other.isTrigger) continue;
-			bool near = Vector2.Distance(claire.transform.position, other.transform.position) < 1f;
-			string message = near ? (inside.Contains(other) ? "OnTriggerStay2D" : "OnTriggerEnter2D") : inside.Contains(other) ? "OnTriggerExit2D" : null;
-			if (message == null) continue;
+			bool near = Vector2.Distance(claire.transform.position, other.transform.position) < 1f, was = inside.Contains(other);
+			if (!near && !was) continue;
+			string message = !near ? "OnTriggerExit2D" : was ? "OnTriggerStay2D" : "OnTriggerEnter2D";
 			if (near) inside.Add(other); else inside.Remove(other);
 			other.gameObject.SendMessage(message, claire.GetComponent<Collider2D>());
 			claire.SendMessage(message, other);

@@ -126,13 +126,13 @@ public class ClaireTests {
 		Game.Hold("A", 1);
 		Game.Run(40);
 		Assert.True(bear.super.renderer.enabled);
-		Assert.False(Room.claire.GetComponent<SpriteRenderer>().enabled);
+		Assert.False(Sprite.enabled);
 		Assert.True(bear.light1.particleSystem.enableEmission);
 		Assert.Equal(0.5f, bear.light1.particleSystem.startLifetime);
 		Assert.Equal(2f, Camera.main.GetComponent<Camerapan>().mod);
 		bear.SaiyanOff();
 		Assert.False(bear.super.renderer.enabled);
-		Assert.True(Room.claire.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(Sprite.enabled);
 		Assert.True(bear.inputallowed);
 		Assert.False(bear.light1.particleSystem.enableEmission);
 	}

@@ -33,15 +33,15 @@ namespace UnityEngine {
 		public static void Frame() {
 			Time.deltaTime = 0.02f;
 			running = true;
-			var live = objects.Where(o => !o.destroyed).SelectMany(o => o.components).ToList();
+			var live = objects.SelectMany(o => o.components).ToList(); // the destroyed left at the last frame's end
 			var scripts = live.OfType<MonoBehaviour>().ToList();
 			foreach (var b in scripts.Where(b => !b.started && b.enabled)) {
 				b.started = true;
 				Call(b, "Start", null);
 			}
-			foreach (var b in scripts.Where(b => b.started && b.enabled && !b.destroyed)) Call(b, "FixedUpdate", null);
-			foreach (var body in live.OfType<Rigidbody2D>().Where(r => !r.destroyed)) body.Step(Time.deltaTime);
-			foreach (var b in scripts.Where(b => b.started && b.enabled && !b.destroyed)) Call(b, "Update", null);
+			foreach (var b in scripts.Where(b => b.started && b.enabled)) Call(b, "FixedUpdate", null);
+			foreach (var body in live.OfType<Rigidbody2D>()) body.Step(Time.deltaTime);
+			foreach (var b in scripts.Where(b => b.started && b.enabled)) Call(b, "Update", null);
 			foreach (var r in routines.ToList().Where(r => !r.endOfFrame && frame >= r.frame && Time.time >= r.wake - 0.0001f)) Resume(r);
 			foreach (var r in routines.ToList().Where(r => r.endOfFrame)) Resume(r);
 			Input.down.Clear();

@@ -24,8 +24,7 @@ namespace UnityEngine {
 
 		// An array of the asked type, so that callers may cast it (as AudioSource[]).
 		public static Object[] FindObjectsOfType(Type type) {
-			var found = Engine.objects.Where(o => !o.destroyed).SelectMany(o => new Object[] { o }.Concat(o.components))
-				.Where(type.IsInstanceOfType).ToArray();
+			var found = Engine.objects.Where(o => !o.destroyed).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
 			var array = Array.CreateInstance(type, found.Length);
 			found.CopyTo(array, 0);
 			return (Object[])array;
