@@ -107,7 +107,7 @@ public class Console : MonoBehaviour {
 	}
 	void Invisible(){
 		visible = false;
-		AudioListener.volume = 100;
+		AudioListener.volume = 1;
 		background.enabled = false;
 		Topleft.enabled = false;
 		BottomRight.enabled = false;
