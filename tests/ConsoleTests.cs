@@ -29,7 +29,7 @@ public class ConsoleTests {
 		Assert.True(noise.isPlaying && !noise.mute);
 		Tab();
 		Assert.False(Topleft.enabled);
-		Assert.False(Room.claire.GetComponent<AudioSource>().mute);
+		Assert.False(Room.fairy.GetComponent<AudioSource>().mute);
 		Assert.False(noise.isPlaying);
 	}
 

@@ -116,7 +116,7 @@ public class Console : MonoBehaviour {
 		{
 			foreach(AudioSource aud in  (FindObjectsOfType(typeof(AudioSource)) as AudioSource[]))
 			{
-				if(aud.gameObject.name != "New Text" || aud.gameObject != RudeBear)
+				if(aud.gameObject.name != "New Text" && aud.gameObject != RudeBear.gameObject)
 				{
 					aud.mute = false;
 				}
